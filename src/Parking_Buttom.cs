@@ -1,0 +1,20 @@
+/*
+ * Sets ParkingTrigger.Isouter_ButtomCollider while a Player-tagged object overlaps this edge,
+ * which blocks the parked check.
+ */
+using UnityEngine;
+
+public class Parking_Buttom : MonoBehaviour {
+
+	public void OnTriggerEnter (Collider ParkingArea) {
+		if (ParkingArea.gameObject.tag == "Player") {
+			ParkingTrigger.Isouter_ButtomCollider = true;
+		}
+	}
+
+	public void OnTriggerExit (Collider ParkingArea) {
+		if (ParkingArea.gameObject.tag == "Player") {
+			ParkingTrigger.Isouter_ButtomCollider = false;
+		}
+	}
+}

@@ -1,0 +1,20 @@
+/*
+ * Sets ParkingTrigger.Isouter_RightCollider while a Player-tagged object overlaps this edge, which
+ * blocks the parked check.
+ */
+using UnityEngine;
+
+public class Parking_Right : MonoBehaviour {
+
+	public void OnTriggerEnter (Collider ParkingArea) {
+		if (ParkingArea.gameObject.tag == "Player") {
+			ParkingTrigger.Isouter_RightCollider = true;
+		}
+	}
+
+	public void OnTriggerExit (Collider ParkingArea) {
+		if (ParkingArea.gameObject.tag == "Player") {
+			ParkingTrigger.Isouter_RightCollider = false;
+		}
+	}
+}

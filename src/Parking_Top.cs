@@ -1,0 +1,21 @@
+/*
+ * Sets ParkingTrigger.Isouter_topCollider while a Player-tagged object overlaps this edge, which
+ * blocks the parked check, and logs every entering tag.
+ */
+using UnityEngine;
+
+public class Parking_Top : MonoBehaviour {
+
+	public void OnTriggerEnter (Collider ParkingArea) {
+		Debug.Log (ParkingArea.gameObject.tag);
+		if (ParkingArea.gameObject.tag == "Player") {
+			ParkingTrigger.Isouter_topCollider = true;
+		}
+	}
+
+	public void OnTriggerExit (Collider ParkingArea) {
+		if (ParkingArea.gameObject.tag == "Player") {
+			ParkingTrigger.Isouter_topCollider = false;
+		}
+	}
+}
