@@ -743,8 +743,8 @@ public class GamePlay : MonoBehaviour
 
         if (levelname == currentlevel && currentlevel < 20)
         {
-            int val1 = PlayerPrefs.GetInt("Car1Level");
-            PlayerPrefs.SetInt("Car1Level", val1 + 1);
+            int val1 = PlayerPrefs.GetInt("Car" + CarNumber + "Level");
+            PlayerPrefs.SetInt("Car" + CarNumber + "Level", val1 + 1);
         }
         if (currentlevel == 20)
         {

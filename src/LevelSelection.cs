@@ -29,7 +29,8 @@ public class LevelSelection: MonoBehaviour {
 
 	void Start () {
 		LevelNumber = 0;
-		// Car 1 keeps its own progress in "Car1Level"; any other car uses "LevelCompleted".
+		// Car 1 keeps its own progress in "Car1Level", car 2 in "Car2Level"; any other car uses
+		// "LevelCompleted".
 		player_name = PlayerPrefs.GetInt("car");
 		int j = 0;
 		// Locks every button except the first, so level 1 stays playable with no saved progress.
@@ -42,7 +43,7 @@ public class LevelSelection: MonoBehaviour {
 				btnContainer.gameObject.transform.GetChild(k).GetComponent<Button>().interactable = true;
 			}
 		} else {
-			for (int k = 0; k <= PlayerPrefs.GetInt("LevelCompleted"); k++) {
+			for (int k = 0; k <= PlayerPrefs.GetInt(player_name == 2 ? "Car2Level" : "LevelCompleted"); k++) {
 				btnContainer.gameObject.transform.GetChild(k).GetComponent<Button>().interactable = true;
 			}
 		}
