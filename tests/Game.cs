@@ -21,9 +21,15 @@ public abstract class Game : IDisposable
 
 	protected Game ()
 	{
-		Engine.Reset ();
 		PlayerPrefs.DeleteAll ();
 		Console.SetOut (output);
+		Restart ();
+	}
+
+	// The game started anew, as the host starts it, keeping the saved PlayerPrefs.
+	protected static void Restart ()
+	{
+		Engine.Reset ();
 		Host.Start ();
 	}
 
@@ -35,6 +41,15 @@ public abstract class Game : IDisposable
 		output.GetStringBuilder ().Clear ();
 		foreach (string c in commands) Host.Run (c);
 		return output.ToString ();
+	}
+
+	// From the splash through the menu, car selection and level selection into a level, unlocked
+	// by the saved progress of car 1.
+	protected string OpenLevel (int level)
+	{
+		PlayerPrefs.SetInt ("Car1Level", Math.Max (Pref ("Car1Level"), level - 1));
+		Do ("wait 4", "tap Play", "wait 1", "tap Drive", "wait 1");
+		return Do ("tap " + level + "_Level", "wait 3");
 	}
 
 	protected static GameObject Obj (string name) { return GameObject.Find (name) ?? Engine.objects.First (o => o.name == name); }
