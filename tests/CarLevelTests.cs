@@ -159,7 +159,7 @@ public class CarLevelTests : Game
 		Assert.Equal (40, timer.timeLeft, 1);
 		Do ("wait 40.1", "tap TimeAdNo");
 		Assert.True (Active ("TimeUp"));
-		Assert.DoesNotContain ("MoreTime", Do ("wait 1"));
+		Assert.Equal (0, timer.timeLeft);
 	}
 
 	[Fact]

@@ -48,7 +48,7 @@ public abstract class Game : IDisposable
 	protected string OpenLevel (int level)
 	{
 		PlayerPrefs.SetInt ("Car1Level", Math.Max (Pref ("Car1Level"), level - 1));
-		Do ("wait 4", "tap Play", "wait 1", "tap Drive", "wait 1");
+		Do ("wait 4", "tap Play", "wait 1", "tap Drive", "wait 1", level > 10 ? "tap LevelNext" : "");
 		return Do ("tap " + level + "_Level", "wait 3");
 	}
 
