@@ -10,7 +10,17 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction> ();
 		public void AddListener (UnityAction call) { listeners.Add (call); }
-		public void Invoke () { foreach (UnityAction call in listeners.ToArray ()) call (); }
+
+		// A listener's exception is logged, as Unity does, and the others still run.
+		public void Invoke ()
+		{
+			foreach (UnityAction call in listeners.ToArray ())
+				try {
+					call ();
+				} catch (System.Exception e) {
+					Engine.LogException (e);
+				}
+		}
 	}
 }
 
