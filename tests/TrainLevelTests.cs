@@ -158,7 +158,7 @@ public class TrainLevelTests : Game
 		OpenLevel (3);
 		Do ("wait 2");
 		Assert.InRange (Section (1).LStop.transform.GetChild (1).localRotation.eulerAngles.z, 280, 355);
-		Do ("wait 14.8");
+		Do ("wait 11.8");
 		float z = Section (1).LStop.transform.GetChild (1).localRotation.eulerAngles.z;
 		Assert.True (z < 5 || z > 355);
 	}
