@@ -145,8 +145,8 @@ public class MenuTests : Game
 		Assert.True (Active ("10_Level"));
 		Do ("swipe 300 260");
 		Assert.True (Active ("10_Level"));
-		Do ("swipe 300 100");
-		Assert.True (Active ("11_Level"));
+		Do ("swipe 300 100", "swipe 300 100");
+		Assert.True (Active ("20_Level"));
 		Do ("tap LevelPrev");
 		Assert.True (Active ("1_Level"));
 	}
