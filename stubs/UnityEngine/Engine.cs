@@ -32,7 +32,7 @@ namespace UnityEngine
 			if (loading == null) Physics.Step ();
 			Send (scripts, "Update");
 			foreach (Coroutine c in coroutines.ToList ())
-				if (!c.done && Time.time >= c.resumeAt && c.owner && c.owner.gameObject.activeInHierarchy)
+				if (!c.done && Time.time >= c.resumeAt && c.owner && scripts.Contains (c.owner) && c.owner.gameObject.activeInHierarchy)
 					c.done = !c.Step ();
 			coroutines.RemoveAll (c => c.done);
 			Send (scripts, "LateUpdate");
@@ -123,7 +123,7 @@ namespace UnityEngine
 	{
 		public static float deltaTime = Engine.FrameTime;
 		public static float timeScale = 1;
-		public static float time;
+		internal static double time;
 	}
 
 	public static class Debug
@@ -149,7 +149,7 @@ namespace UnityEngine
 		public static void Quit () { Console.WriteLine ("Quit"); quitting?.Invoke (); }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
@@ -192,7 +192,7 @@ namespace UnityEngine
 		public const int NeverSleep = -1;
 	}
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
 	public static class GUI
 	{

@@ -37,10 +37,7 @@ namespace UnityEngine
 		public Vector3 centerOfMass;
 	}
 
-	public struct ContactPoint
-	{
-		public Vector3 point;
-	}
+	public struct ContactPoint { }
 
 	public class Collision
 	{
@@ -80,7 +77,7 @@ namespace UnityEngine
 						Send (b.gameObject, message, a);
 					} else if (touching) {
 						Vector3 relative = (ra ? ra.velocity : Vector3.zero) - (rb ? rb.velocity : Vector3.zero);
-						ContactPoint[] point = { new ContactPoint { point = (a.Center + b.Center) * 0.5f } };
+						ContactPoint[] point = { new ContactPoint () };
 						Send (a.gameObject, "OnCollisionEnter", new Collision { gameObject = b.gameObject, relativeVelocity = relative, contacts = point });
 						Send (b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject, relativeVelocity = relative * -1, contacts = point });
 					}
