@@ -18,7 +18,7 @@ namespace UnityEngine
 		public override string ToString () { return name; }
 
 		public static void Destroy (Object o) { if (o) Engine.pendingDestroy.Add (o); }
-		public static void DontDestroyOnLoad (Object o) { ((o as Component)?.gameObject ?? (GameObject)o).transform.root.gameObject.kept = true; }
+		public static void DontDestroyOnLoad (Object o) { ((GameObject)o).transform.root.gameObject.kept = true; }
 
 		public static Object FindObjectOfType (Type type)
 		{
@@ -32,7 +32,7 @@ namespace UnityEngine
 		// Copies the hierarchy under original; fields that point inside it point at the copies.
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = (original as Component)?.gameObject ?? (GameObject)original;
+			GameObject source = (GameObject)original;
 			var map = new Dictionary<Object, Object> ();
 			var pairs = new List<(Component, Component)> ();
 			GameObject copy = CopyTree (source.transform, null, map, pairs);
@@ -44,7 +44,7 @@ namespace UnityEngine
 					if (t != typeof (MonoBehaviour))
 						foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 							f.SetValue (to, Remap (f.GetValue (from), map));
-			return original is Component ? map[original] : copy;
+			return copy;
 		}
 
 		static GameObject CopyTree (Transform from, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
