@@ -482,7 +482,7 @@ using UnityEngine.EventSystems;
 			                        });
                 }   
                 
-                if (Application.loadedLevelName == "Level20")
+                if (currentlevel == 20)
                 {
                     panelNumbers = (new int[] {
 				                        5

@@ -92,6 +92,15 @@ public class TrainLevelTests : Game
 	}
 
 	[Fact]
+	public void LevelTwentyEndsOnGameComplete ()
+	{
+		OpenLevel (20);
+		Do ("pos Locomotive 510 0 0", "wait 1", "pos Locomotive 570 0 0", "wait 1", "pos Locomotive 600 0 0", "wait 1", "pos Locomotive 0 0 0", "wait 1");
+		Assert.True (Active ("GameComplete") && Active ("btn_Menu"));
+		Assert.False (Active ("LevelComplete") || Active ("btn_Next"));
+	}
+
+	[Fact]
 	public void CarTwoRaisesItsOwnTrainProgress ()
 	{
 		PlayerPrefs.SetInt ("Car2Level", 2);
