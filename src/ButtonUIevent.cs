@@ -104,11 +104,11 @@ public class ButtonUIevent : MonoBehaviour {
 		{
 			if(steerangle > 0)
 			{
-				steerangle -= smooth * Time.deltaTime;
+				steerangle -= Mathf.Clamp(smooth * Time.deltaTime, 0, steerangle);
 			}
 			else if(steerangle < 1f)
 			{
-				steerangle += smooth * Time.deltaTime;
+				steerangle += Mathf.Clamp(smooth * Time.deltaTime, 0, -steerangle);
 			}
 			Debug.Log(steerangle);
 		}

@@ -111,7 +111,7 @@ public class GamePlay : MonoBehaviour
         }
 
 
-        if (Input.GetKeyDown(KeyCode.Escape) && sceneLoaded && GameStart)
+        if (Input.GetKeyDown(KeyCode.Escape) && sceneLoaded && (GameStart || UI[3].activeSelf))
         {
             if (lastUi == 11 || lastUi == 12)
             {
@@ -516,7 +516,7 @@ public class GamePlay : MonoBehaviour
 
         if (Mode == mode.Test)
         {
-            Players[m].GetComponent<Rigidbody>().drag = 0.05f;
+            PlayerVehicle[m].GetComponent<Rigidbody>().drag = 0.05f;
             if (PlayerPrefs.GetInt("Coin") >= 100)
             {
                 life = 10;
@@ -596,7 +596,7 @@ public class GamePlay : MonoBehaviour
     public void getMoreTime()
     {
         if (!GameStart) { return; }
-        Players[CarNumber - 1].GetComponent<Rigidbody>().drag = 0.05f;
+        PlayerVehicle[m].GetComponent<Rigidbody>().drag = 0.05f;
         if (Mode == mode.Test)
         {
 

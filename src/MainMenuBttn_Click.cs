@@ -56,6 +56,8 @@ public class MainMenuBttn_Click : MonoBehaviour{
 
 			if (PlayerPrefs.GetInt ("soundOnOff") == 0 && AudioListener.pause) {
 				AudioListener.pause=false;
+			} else if (PlayerPrefs.GetInt ("soundOnOff") == 1) {
+				AudioListener.pause=true;
 			}
 			// The sprite follows the actual pause state; index 1 is the muted one.
 			if (AudioListener.pause) {

@@ -85,6 +85,7 @@ public class ParkingTrigger : MonoBehaviour {
 
 	IEnumerator levelComplete () {
 		if (!GamePlay.GameStart) {
+			parked = false;
 			yield break;
 		}
 		Debug.Log ("parking.enemyDown();");

@@ -280,7 +280,7 @@ using UnityEngine.EventSystems;
         {
 
             totalCoin += 100;
-            int what = PlayerPrefs.GetInt("Coin") + totalCoin;
+            int what = PlayerPrefs.GetInt("Coin") + 100;
             PlayerPrefs.SetInt("Coin", what);
             uiHandler.updateStatus(currentlevel,totalParkingArea-totalParked);
             Debug.Log(totalCoin);

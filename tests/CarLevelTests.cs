@@ -110,7 +110,9 @@ public class CarLevelTests : Game
 		Assert.DoesNotContain ("\nParked\n", Do ("pos Car1(Clone) 0 0 0", "rot Car1(Clone) 0 180 0", "wait 0.5"));
 		Assert.DoesNotContain ("\nParked\n", Do ("rot Car1(Clone) 0 0 0", "pos Car1(Clone) -1 0 0", "wait 0.5"));
 		Assert.DoesNotContain ("\nParked\n", Do ("pos Car1(Clone) 0 0 -20", "vel Car1(Clone) 0 0 1", "wait 0.5"));
-		Assert.Contains ("\nParked\n", Do ("pos Car1(Clone) 0 0 0", "vel Car1(Clone) 0 0 0", "wait 0.1"));
+		Do ("tap HideTutorial", "tap Pause", "pos Car1(Clone) 0 0 0", "vel Car1(Clone) 0 0 0", "wait 0.1");
+		Assert.Contains ("\nParked\n", Do ("tap Resume", "wait 0.1"));
+		Assert.Equal ("Parking Left : 1", Text ("parking_txt"));
 	}
 
 	[Fact]

@@ -31,6 +31,10 @@ public class MenuTests : Game
 		Assert.True (AudioListener.pause);
 		Assert.Equal (1, Pref ("soundOnOff"));
 		Assert.Equal ("soundOff", Obj ("Sound").GetComponent<Image> ().overrideSprite.name);
+		Restart ();
+		Do ("wait 4");
+		Assert.True (AudioListener.pause);
+		Assert.Equal ("soundOff", Obj ("Sound").GetComponent<Image> ().overrideSprite.name);
 		Do ("tap Sound");
 		Assert.False (AudioListener.pause);
 		Assert.Equal (0, Pref ("soundOnOff"));

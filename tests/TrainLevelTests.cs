@@ -98,6 +98,7 @@ public class TrainLevelTests : Game
 		Do ("pos Locomotive 510 0 0", "wait 1", "pos Locomotive 570 0 0", "wait 1", "pos Locomotive 600 0 0", "wait 1", "pos Locomotive 0 0 0", "wait 1");
 		Assert.True (Active ("GameComplete") && Active ("btn_Menu"));
 		Assert.False (Active ("LevelComplete") || Active ("btn_Next"));
+		Assert.Equal (400, Pref ("Coin"));
 	}
 
 	[Fact]
