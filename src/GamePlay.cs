@@ -40,14 +40,14 @@ public class GamePlay : MonoBehaviour
     Text fps;
     Text parking_txt;
     Text Coin_txt;
-    Text Distance_Text;
+    Text level_txt;
     bool sceneLoaded;
     bool showTime;
     GameObject[] parkingArea;
     GameObject player;
     int totalParking;
     int totalParked;
-    int levelname;
+    int unlockedLevel;
 
     int life;
     int lastUi = 0;
@@ -59,14 +59,14 @@ public class GamePlay : MonoBehaviour
     int[] playerPostion = new int[] { 0, 21, 3, 8, 9, 4, 1, 14, 13, 16, 17, 8, 15, 11, 15, 16, 17, 13, 12, 1 };
     int[] oldValue = new int[] { };
 
-    int[] tempObj;
+    int[] panelNumbers;
     int[,] car = new int[,] { { 0, 1 }, { 2, 3 }, { 0, 0 }, { 0, 1 }, { 2, 3 }, { 0, 0 }, { 0, 1 }, { 2, 3 }, { 0, 0 }, { 0, 1 }, { 2, 3 }, { 0, 0 }, { 0, 1 }, { 2, 3 }, { 0, 0 }, { 0, 1 }, { 2, 3 }, { 0, 0 }, { 0, 2 }, { 0, 0 } };
 
     int[,] levelTimer = new int[,] {{ 25, 35, 35, 33, 36, 60, 47, 78, 63, 49, 74, 70, 98, 121, 325, 85, 58, 355, 250, 314 }
     , { 25, 35, 35, 33, 36, 60, 47, 78, 63, 49, 74, 70, 98, 121, 325, 85, 58, 355, 250, 314 } };
     int[,] extraTime = new int[,] {{ 50, 50, 45, 45, 40, 40, 35, 35, 30, 30, 25, 25, 20, 20, 15, 15, 10, 10, 5, 5 }
     , { 25, 25, 22, 22, 20, 20, 16, 16, 15, 15, 12, 12, 10, 10, 7, 7, 5, 5, 5, 5 } };
-    int[] newvalue;
+    int[] usedPositions;
     int randomNumber;
     int parkingAreaAdded;
     int nextValue;
@@ -82,7 +82,7 @@ public class GamePlay : MonoBehaviour
         Time.timeScale = 1f;
         sceneLoaded = false;
         levelDone = 0;
-        StartCoroutine(Initializ());
+        StartCoroutine(Initialize());
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         soundhandler = transform.GetComponent<soundControll>();
         soundhandler.sound_();
@@ -130,13 +130,13 @@ public class GamePlay : MonoBehaviour
             }
         }
     }
-    IEnumerator Initializ()
+    IEnumerator Initialize()
     {
         trollyData = GetComponent<TrollyManagement>();
         loadCar();
         loadGameAssets();
-        tempObj = new int[] { 6 };
-        SetActiveItem(tempObj);
+        panelNumbers = new int[] { 6 };
+        SetActiveItem(panelNumbers);
 
         lastUi = 6;
         arrowDistance(0);
@@ -146,12 +146,12 @@ public class GamePlay : MonoBehaviour
         ParkingAreaLeft = totalParking;
         carLeft = trollyData.totalcar[currentlevel - 1];
         yield return new WaitForSeconds(0.1f);
-        MonoBehaviour carControll = PlayerVehicle[m].GetComponent("CarController") as MonoBehaviour;
-        MonoBehaviour player_controller = PlayerVehicle[m].GetComponent("CarAudio") as MonoBehaviour;
-        MonoBehaviour player_controller1 = PlayerVehicle[m].GetComponent("CarUserControl") as MonoBehaviour;
-        carControll.enabled = true;
-        player_controller.enabled = true;
-        player_controller1.enabled = true;
+        MonoBehaviour carController = PlayerVehicle[activeCar].GetComponent("CarController") as MonoBehaviour;
+        MonoBehaviour carAudio = PlayerVehicle[activeCar].GetComponent("CarAudio") as MonoBehaviour;
+        MonoBehaviour carUserControl = PlayerVehicle[activeCar].GetComponent("CarUserControl") as MonoBehaviour;
+        carController.enabled = true;
+        carAudio.enabled = true;
+        carUserControl.enabled = true;
         transform.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("VolumeLevel");
         transform.GetComponent<AudioSource>().enabled = true;
         yield return new WaitForSeconds(1f);
@@ -164,8 +164,8 @@ public class GamePlay : MonoBehaviour
         updateStatus();
         if (currentlevel == 1 && uicheck <= 5)
         {
-            tempObj = new int[] { 5, 9, 10 };
-            SetActiveItem(tempObj);
+            panelNumbers = new int[] { 5, 9, 10 };
+            SetActiveItem(panelNumbers);
             tutorial();
 
             lastUi = 3;
@@ -174,13 +174,13 @@ public class GamePlay : MonoBehaviour
 
         else
         {
-            tempObj = new int[] { 5, 9 };
-            SetActiveItem(tempObj);
+            panelNumbers = new int[] { 5, 9 };
+            SetActiveItem(panelNumbers);
 
             lastUi = 9;
         }
 
-        PlayerVehicle[m].GetComponent<Rigidbody>().isKinematic = false;
+        PlayerVehicle[activeCar].GetComponent<Rigidbody>().isKinematic = false;
         sceneLoaded = true;
         Ad.RequestInterstitial();
     }
@@ -190,14 +190,14 @@ public class GamePlay : MonoBehaviour
         Coin_txt.text = "" + PlayerPrefs.GetInt("Coin");
         healthbar.GetComponent<Slider>().value = life;
         parking_txt.text = "Parking Left : " + ParkingAreaLeft;
-        Distance_Text.text = "LEVEL : " + currentlevel;
+        level_txt.text = "LEVEL : " + currentlevel;
     }
     public void tutorial()
     {
 
-        int c = PlayerPrefs.GetInt("Controller");
+        int controlMode = PlayerPrefs.GetInt("Controller");
         if (currentlevel > 1) { return; }
-        if (c == 0)
+        if (controlMode == 0)
         {
 
             tut[1].SetActive(true);
@@ -215,8 +215,8 @@ public class GamePlay : MonoBehaviour
     {
         Debug.Log("hideTut");
         PlayerPrefs.SetInt("UIcheck", PlayerPrefs.GetInt("UIcheck") + 1);
-        tempObj = new int[] { 5, 9 };
-        SetActiveItem(tempObj);
+        panelNumbers = new int[] { 5, 9 };
+        SetActiveItem(panelNumbers);
 
         lastUi = 9;
     }
@@ -248,8 +248,8 @@ public class GamePlay : MonoBehaviour
         currentlevel = PlayerPrefs.GetInt("CurrentLevel");
         parkingArea = new GameObject[trollyData.parkingLength[(currentlevel - 1)]];
         CarNumber = PlayerPrefs.GetInt("car");
-        if (CarNumber == 1) { levelname = PlayerPrefs.GetInt("Car1Level") + 1; Debug.Log(levelname + " levelname"); }
-        if (CarNumber == 2) { levelname = PlayerPrefs.GetInt("Car2Level") + 1; Debug.Log(levelname + " levelname"); }
+        if (CarNumber == 1) { unlockedLevel = PlayerPrefs.GetInt("Car1Level") + 1; Debug.Log(unlockedLevel + " unlockedLevel"); }
+        if (CarNumber == 2) { unlockedLevel = PlayerPrefs.GetInt("Car2Level") + 1; Debug.Log(unlockedLevel + " unlockedLevel"); }
         currentlevel = PlayerPrefs.GetInt("CurrentLevel");
         PlayerVehicle = new GameObject[2];
 
@@ -261,9 +261,9 @@ public class GamePlay : MonoBehaviour
             {
                 playerPlaced_1st = true;
                 PlayerVehicle[i] = Instantiate(Players[car[currentlevel - 1, 0]], _EnemyPosition.transform.GetChild(trollyData.levelPath[currentlevel - 1][i]).transform.position, _EnemyPosition.transform.GetChild(trollyData.levelPath[currentlevel - 1][i]).transform.rotation) as GameObject;
-                transform.parent = PlayerVehicle[m].transform;
-                transform.position = PlayerVehicle[m].transform.position;
-                transform.rotation = PlayerVehicle[m].transform.rotation;
+                transform.parent = PlayerVehicle[activeCar].transform;
+                transform.position = PlayerVehicle[activeCar].transform.position;
+                transform.rotation = PlayerVehicle[activeCar].transform.rotation;
                 PlayerVehicle[i].tag = "Player";
 
             }
@@ -274,26 +274,26 @@ public class GamePlay : MonoBehaviour
             }
             else if (playerPlaced_1st && playerPlaced_2nd)
             {
-                GameObject _scenery = Instantiate(Enemy_[0], _EnemyPosition.transform.GetChild(trollyData.levelPath[currentlevel - 1][i]).transform.position, _EnemyPosition.transform.GetChild(trollyData.levelPath[currentlevel - 1][i]).transform.rotation) as GameObject;
+                GameObject bay = Instantiate(Enemy_[0], _EnemyPosition.transform.GetChild(trollyData.levelPath[currentlevel - 1][i]).transform.position, _EnemyPosition.transform.GetChild(trollyData.levelPath[currentlevel - 1][i]).transform.rotation) as GameObject;
 
 
-                _scenery.transform.parent = EnemyContainer.transform;
-                _scenery.SetActive(false);
-                parkingArea[parkingAreaAdded] = _scenery;
+                bay.transform.parent = EnemyContainer.transform;
+                bay.SetActive(false);
+                parkingArea[parkingAreaAdded] = bay;
                 parkingAreaAdded++;
 
             }
 
 
         }
-        PlayerPrefs.SetString("carName", PlayerVehicle[m].name);
+        PlayerPrefs.SetString("carName", PlayerVehicle[activeCar].name);
         GameStart = true;
-        ParkingTrigger.PlayerCar = PlayerVehicle[m];
-        newvalue = new int[_EnemyPosition.transform.childCount];
+        ParkingTrigger.PlayerCar = PlayerVehicle[activeCar];
+        usedPositions = new int[_EnemyPosition.transform.childCount];
 
         for (int i = 0; i < _EnemyPosition.transform.childCount; i++)
         {
-            newvalue[i] = 100;
+            usedPositions[i] = 100;
             _EnemyPosition.transform.GetChild(i).GetComponent<Renderer>().enabled = false;
         }
     }
@@ -302,38 +302,38 @@ public class GamePlay : MonoBehaviour
 
         for (int i = 0; i < 2; i++)
         {
-            MonoBehaviour carControll = PlayerVehicle[i].GetComponent("CarController") as MonoBehaviour;
-            MonoBehaviour player_controller = PlayerVehicle[i].GetComponent("CarAudio") as MonoBehaviour;
-            MonoBehaviour player_controller1 = PlayerVehicle[i].GetComponent("CarUserControl") as MonoBehaviour;
+            MonoBehaviour carController = PlayerVehicle[i].GetComponent("CarController") as MonoBehaviour;
+            MonoBehaviour carAudio = PlayerVehicle[i].GetComponent("CarAudio") as MonoBehaviour;
+            MonoBehaviour carUserControl = PlayerVehicle[i].GetComponent("CarUserControl") as MonoBehaviour;
 
 
-            if (player_controller1.enabled == true)
+            if (carUserControl.enabled == true)
             {
-                player_controller.enabled = false;
-                player_controller1.enabled = false;
-                carControll.enabled = false;
+                carAudio.enabled = false;
+                carUserControl.enabled = false;
+                carController.enabled = false;
                 PlayerVehicle[i].GetComponent<Rigidbody>().isKinematic = true;
                 PlayerVehicle[i].tag = "collision";
             }
             else
             {
 
-                tempObj = new int[] { 5, 9 };
-                SetActiveItem(tempObj);
+                panelNumbers = new int[] { 5, 9 };
+                SetActiveItem(panelNumbers);
 
                 lastUi = 9;
                 transform.position = PlayerVehicle[i].transform.position;
                 transform.rotation = PlayerVehicle[i].transform.rotation;
                 transform.parent = PlayerVehicle[i].transform;
                 PlayerVehicle[i].tag = "Player";
-                player_controller.enabled = true;
-                player_controller1.enabled = true;
-                carControll.enabled = true;
+                carAudio.enabled = true;
+                carUserControl.enabled = true;
+                carController.enabled = true;
                 ParkingTrigger.PlayerCar = PlayerVehicle[i];
-                m = i;
+                activeCar = i;
                 newPostion = new Vector3(0, 0, 0);
                 newRotaion = new Vector3(0, 0, 0);
-                Debug.Log(m);
+                Debug.Log(activeCar);
             }
 
         }
@@ -343,29 +343,29 @@ public class GamePlay : MonoBehaviour
     {
         if (newPostion.x == 0)
         {
-            PlayerVehicle[m].transform.rotation = _EnemyPosition.transform.GetChild(trollyData.levelPath[(currentlevel - 1)][m]).transform.rotation;
-            PlayerVehicle[m].transform.position = _EnemyPosition.transform.GetChild(trollyData.levelPath[(currentlevel - 1)][m]).transform.position;
+            PlayerVehicle[activeCar].transform.rotation = _EnemyPosition.transform.GetChild(trollyData.levelPath[(currentlevel - 1)][activeCar]).transform.rotation;
+            PlayerVehicle[activeCar].transform.position = _EnemyPosition.transform.GetChild(trollyData.levelPath[(currentlevel - 1)][activeCar]).transform.position;
         }
         else
         {
-            PlayerVehicle[m].transform.eulerAngles = new Vector3(newRotaion.x, newRotaion.y, 0);
-            PlayerVehicle[m].transform.position = newPostion;
+            PlayerVehicle[activeCar].transform.eulerAngles = new Vector3(newRotaion.x, newRotaion.y, 0);
+            PlayerVehicle[activeCar].transform.position = newPostion;
         }
-        PlayerVehicle[m].GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+        PlayerVehicle[activeCar].GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
     }
 
     void _RandomNumber()
     {
         randomNumber = UnityEngine.Random.Range(0, _EnemyPosition.transform.childCount);
-        oldValue = new int[newvalue.Length];
+        oldValue = new int[usedPositions.Length];
         newValue = true;
 
 
-        for (int i = 0; i < newvalue.Length; i++)
+        for (int i = 0; i < usedPositions.Length; i++)
         {
-            oldValue[i] = newvalue[i];
+            oldValue[i] = usedPositions[i];
 
-            if (randomNumber == newvalue[i] || (randomNumber > playerPostion[currentlevel - 1]))
+            if (randomNumber == usedPositions[i] || (randomNumber > playerPostion[currentlevel - 1]))
             {
 
                 newValue = false;
@@ -374,7 +374,7 @@ public class GamePlay : MonoBehaviour
 
         if (newValue)
         {
-            newvalue[nextValue] = randomNumber;
+            usedPositions[nextValue] = randomNumber;
             nextValue++;
         }
         else
@@ -388,8 +388,7 @@ public class GamePlay : MonoBehaviour
     public void loadGameAssets()
     {
         timer.currentLevel = currentlevel;
-        float t = levelTimer[CarNumber - 1, currentlevel - 1] + extraTime[CarNumber - 1, currentlevel - 1] + 10;
-        timer.timeLeft = (int)t;
+        timer.timeLeft = levelTimer[CarNumber - 1, currentlevel - 1] + extraTime[CarNumber - 1, currentlevel - 1] + 10;
         life = 100;
         fps = GameObject.Find("FPS").GetComponent<Text>();
         fps.gameObject.SetActive(true);
@@ -397,8 +396,8 @@ public class GamePlay : MonoBehaviour
         parking_txt.resizeTextMaxSize = 12;
         Coin_txt = GameObject.Find("coin_txt").GetComponent<Text>();
         Coin_txt.resizeTextMaxSize = 12;
-        Distance_Text = GameObject.Find("Distance_mesh").GetComponent<Text>();
-        Distance_Text.resizeTextMaxSize = 12;
+        level_txt = GameObject.Find("Distance_mesh").GetComponent<Text>();
+        level_txt.resizeTextMaxSize = 12;
         updateStatus();
     }
 
@@ -409,13 +408,13 @@ public class GamePlay : MonoBehaviour
 
         if (lastUi == 9)
         {
-            tempObj = new int[] { 5, 9 };
-            SetActiveItem(tempObj);
+            panelNumbers = new int[] { 5, 9 };
+            SetActiveItem(panelNumbers);
         }
         else
         {
-            tempObj = new int[] { lastUi };
-            SetActiveItem(tempObj);
+            panelNumbers = new int[] { lastUi };
+            SetActiveItem(panelNumbers);
         }
 
     }
@@ -433,8 +432,8 @@ public class GamePlay : MonoBehaviour
         totalParked++;
         coinCollect();
 
-        tempObj = new int[] { 5 };
-        SetActiveItem(tempObj);
+        panelNumbers = new int[] { 5 };
+        SetActiveItem(panelNumbers);
 
         if (ParkingAreaLeft == 0 && carLeft == 0)
         {
@@ -454,11 +453,11 @@ public class GamePlay : MonoBehaviour
         switchCar();
     }
 
-    public IEnumerator collisioneffect(int _life)
+    public IEnumerator collisioneffect(int damage)
     {
         if (life > 0)
         {
-            life -= _life;
+            life -= damage;
         }
 
         updateStatus();
@@ -470,8 +469,8 @@ public class GamePlay : MonoBehaviour
 
                 if (!UI[11].activeSelf)
                 {
-                    tempObj = new int[] { 11 };
-                    SetActiveItem(tempObj);
+                    panelNumbers = new int[] { 11 };
+                    SetActiveItem(panelNumbers);
 
                     lastUi = 11;
                 }
@@ -490,8 +489,8 @@ public class GamePlay : MonoBehaviour
                 {
                     if (Advertisement.IsReady("rewardedVideo"))
                     {
-                        tempObj = new int[] { 14 };
-                        SetActiveItem(tempObj);
+                        panelNumbers = new int[] { 14 };
+                        SetActiveItem(panelNumbers);
 
                         lastUi = 14;
                     }
@@ -516,15 +515,15 @@ public class GamePlay : MonoBehaviour
 
         if (Mode == mode.Test)
         {
-            PlayerVehicle[m].GetComponent<Rigidbody>().drag = 0.05f;
+            PlayerVehicle[activeCar].GetComponent<Rigidbody>().drag = 0.05f;
             if (PlayerPrefs.GetInt("Coin") >= 100)
             {
                 life = 10;
                 int coin = PlayerPrefs.GetInt("Coin");
                 PlayerPrefs.SetInt("Coin", coin - 100);
                 updateStatus();
-                tempObj = new int[] { 5, 9 };
-                SetActiveItem(tempObj);
+                panelNumbers = new int[] { 5, 9 };
+                SetActiveItem(panelNumbers);
 
                 lastUi = 5;
             }
@@ -556,9 +555,9 @@ public class GamePlay : MonoBehaviour
             {
                 if (!UI[12].activeSelf)
                 {
-                    tempObj = new int[] { 12 };
+                    panelNumbers = new int[] { 12 };
 
-                    SetActiveItem(tempObj);
+                    SetActiveItem(panelNumbers);
                     lastUi = 12;
                 }
             }
@@ -575,9 +574,9 @@ public class GamePlay : MonoBehaviour
             {
                 if (!UI[13].activeSelf)
                 {
-                    tempObj = new int[] { 13 };
+                    panelNumbers = new int[] { 13 };
                 }
-                SetActiveItem(tempObj);
+                SetActiveItem(panelNumbers);
 
                 lastUi = 13;
 
@@ -596,7 +595,7 @@ public class GamePlay : MonoBehaviour
     public void getMoreTime()
     {
         if (!GameStart) { return; }
-        PlayerVehicle[m].GetComponent<Rigidbody>().drag = 0.05f;
+        PlayerVehicle[activeCar].GetComponent<Rigidbody>().drag = 0.05f;
         if (Mode == mode.Test)
         {
 
@@ -609,8 +608,8 @@ public class GamePlay : MonoBehaviour
 
                 updateStatus();
 
-                tempObj = new int[] { 5, 9 };
-                SetActiveItem(tempObj);
+                panelNumbers = new int[] { 5, 9 };
+                SetActiveItem(panelNumbers);
 
                 lastUi = 5;
                 Time.timeScale = 1f;
@@ -674,8 +673,8 @@ public class GamePlay : MonoBehaviour
         RandomAd.AdLoaded = false;
         Debug.Log("Pause");
         GameStart = false;
-        tempObj = new int[] { 3 };
-        SetActiveItem(tempObj);
+        panelNumbers = new int[] { 3 };
+        SetActiveItem(panelNumbers);
 
         lastUi = 3;
         soundhandler.muteSound();
@@ -684,8 +683,8 @@ public class GamePlay : MonoBehaviour
     {
 
         GameStart = true;
-        tempObj = new int[] { 5, 9 };
-        SetActiveItem(tempObj);
+        panelNumbers = new int[] { 5, 9 };
+        SetActiveItem(panelNumbers);
 
         lastUi = 9;
         soundhandler.muteSound();
@@ -739,17 +738,17 @@ public class GamePlay : MonoBehaviour
         if (!GameStart) { return; }
         GameStart = false;
 
-        PlayerVehicle[m].GetComponent<Rigidbody>().drag = 5;
+        PlayerVehicle[activeCar].GetComponent<Rigidbody>().drag = 5;
 
-        if (levelname == currentlevel && currentlevel < 20)
+        if (unlockedLevel == currentlevel && currentlevel < 20)
         {
-            int val1 = PlayerPrefs.GetInt("Car" + CarNumber + "Level");
-            PlayerPrefs.SetInt("Car" + CarNumber + "Level", val1 + 1);
+            int progress = PlayerPrefs.GetInt("Car" + CarNumber + "Level");
+            PlayerPrefs.SetInt("Car" + CarNumber + "Level", progress + 1);
         }
         if (currentlevel == 20)
         {
-            tempObj = new int[] { 2 };
-            SetActiveItem(tempObj);
+            panelNumbers = new int[] { 2 };
+            SetActiveItem(panelNumbers);
 
             lastUi = 2;
         }
@@ -757,8 +756,8 @@ public class GamePlay : MonoBehaviour
         else
         {
 
-            tempObj = new int[1];
-            SetActiveItem(tempObj);
+            panelNumbers = new int[1];
+            SetActiveItem(panelNumbers);
 
             lastUi = 0;
         }
@@ -781,9 +780,9 @@ public class GamePlay : MonoBehaviour
     {
         if (!GameStart) { return; }
         GameStart = false;
-        tempObj = new int[] { 4 };
+        panelNumbers = new int[] { 4 };
         lastUi = 4;
-        SetActiveItem(tempObj);
+        SetActiveItem(panelNumbers);
         saveScore(2);
         Ad.ShowInterstitial();
     }
@@ -793,9 +792,9 @@ public class GamePlay : MonoBehaviour
         if (!GameStart) { return; }
         GameStart = false;
 
-        tempObj = new int[] { 1 };
+        panelNumbers = new int[] { 1 };
         lastUi = 1;
-        SetActiveItem(tempObj);
+        SetActiveItem(panelNumbers);
         saveScore(2);
         Ad.ShowInterstitial();
 
@@ -823,9 +822,9 @@ public class GamePlay : MonoBehaviour
     }
     public IEnumerator showScore()
     {
-        PlayerVehicle[m].GetComponent<Rigidbody>().drag = 5;
+        PlayerVehicle[activeCar].GetComponent<Rigidbody>().drag = 5;
         yield return new WaitForSeconds(2);
-        PlayerVehicle[m].GetComponent<Rigidbody>().isKinematic = true;
+        PlayerVehicle[activeCar].GetComponent<Rigidbody>().isKinematic = true;
         Text score = GameObject.Find("score_txt").GetComponent<Text>();
         if (showTime)
         {
@@ -890,7 +889,7 @@ public class GamePlay : MonoBehaviour
 
         StartCoroutine(levelcomplete());
     }
-    int m;
+    int activeCar;
     public void ShowRewardedAd()
     {
         if (Advertisement.IsReady("rewardedVideo"))
@@ -918,8 +917,8 @@ public class GamePlay : MonoBehaviour
                     Debug.Log(life);
                 }
                 updateStatus();
-                tempObj = new int[] { 5, 9 };
-                SetActiveItem(tempObj);
+                panelNumbers = new int[] { 5, 9 };
+                SetActiveItem(panelNumbers);
 
                 lastUi = 5;
                 break;

@@ -10,7 +10,7 @@ using UnityEngine.EventSystems;
     public class TrainGameplay : MonoBehaviour
     {
         public static bool GameStart;
-        private int levelname;
+        private int unlockedLevel;
         
         private bool gameplayactive;
 
@@ -35,10 +35,10 @@ using UnityEngine.EventSystems;
         private UIHandler uiHandler;
         private audioManager Audiomaneger;
         private cam Cam;
-        private ScoreManager SM;
+        private ScoreManager scoreManager;
         private LoadTrain loadTrain;
         private loadGameBg Loadgamebg;
-        private TrainSpeedControl _speed;
+        private TrainSpeedControl speedControl;
 
         private int[] panelNumbers;
 
@@ -109,9 +109,9 @@ using UnityEngine.EventSystems;
                 }
                 else  if (GameStart)
                 {
-                    _speed = (TrainSpeedControl)FindObjectOfType(typeof(TrainSpeedControl));
-                    _speed.SpeedSliderval.value = 0;
-                    Debug.Log(levelname+"   "+currentlevel);
+                    speedControl = (TrainSpeedControl)FindObjectOfType(typeof(TrainSpeedControl));
+                    speedControl.SpeedSliderval.value = 0;
+                    Debug.Log(unlockedLevel+"   "+currentlevel);
                     RandomAd.AdLoaded=false;
                     panelNumbers = (new int[] {
                         4
@@ -150,7 +150,7 @@ using UnityEngine.EventSystems;
             Loadgamebg = GetComponent<loadGameBg>();
             uiHandler = GetComponent<UIHandler>();
              loadTrain=GetComponent<LoadTrain>();
-            SM = GetComponent<ScoreManager>();
+            scoreManager = GetComponent<ScoreManager>();
             Cam=GetComponent<cam>();
             
             gameObject.GetComponent<AudioSource>().volume=PlayerPrefs.GetFloat("VolumeLevel");
@@ -206,16 +206,16 @@ using UnityEngine.EventSystems;
         {
             if (vehicleNum == 1)
             {
-                levelname = PlayerPrefs.GetInt("Car1Level") + 1;
+                unlockedLevel = PlayerPrefs.GetInt("Car1Level") + 1;
             }
             else if (vehicleNum == 2)
             {
-                levelname = PlayerPrefs.GetInt("Car2Level") + 1;
+                unlockedLevel = PlayerPrefs.GetInt("Car2Level") + 1;
 
             }
             else 
             {
-                levelname = PlayerPrefs.GetInt("LevelCompleted") + 1;
+                unlockedLevel = PlayerPrefs.GetInt("LevelCompleted") + 1;
 
             }
         }
@@ -280,30 +280,30 @@ using UnityEngine.EventSystems;
         {
 
             totalCoin += 100;
-            int what = PlayerPrefs.GetInt("Coin") + 100;
-            PlayerPrefs.SetInt("Coin", what);
+            int coin = PlayerPrefs.GetInt("Coin") + 100;
+            PlayerPrefs.SetInt("Coin", coin);
             uiHandler.updateStatus(currentlevel,totalParkingArea-totalParked);
             Debug.Log(totalCoin);
         }
 
-        public void buttonHandler(BaseEventData BED)
+        public void buttonHandler(BaseEventData eventData)
         {
-            string name = BED.selectedObject.name;
-            string[] strin = name.Split('_');
+            string buttonName = eventData.selectedObject.name;
+            string[] nameParts = buttonName.Split('_');
             
 
             Audiomaneger.buttonSoundSource.Play();
-            switch (strin[1])
+            switch (nameParts[1])
             {
                 case "Next" :
                    PlayerPrefs.SetInt("CurrentLevel",currentlevel+1);
-                   int temp=PlayerPrefs.GetInt("CurrentLevel");
-                   Debug.Log(temp%3);
-                   if(temp%3 != 0)
+                   int lvl=PlayerPrefs.GetInt("CurrentLevel");
+                   Debug.Log(lvl%3);
+                   if(lvl%3 != 0)
                    {
                    Application.LoadLevel("CarLevel");
                    }
-                   else if(temp%3 == 0)
+                   else if(lvl%3 == 0)
                    {
                    Application.LoadLevel("TrainLevel");
                    }
@@ -324,8 +324,8 @@ using UnityEngine.EventSystems;
 
                 //Pause Button
                 case "Pause":
-                    _speed = (TrainSpeedControl)FindObjectOfType(typeof(TrainSpeedControl));
-                    _speed.SpeedSliderval.value = 0;
+                    speedControl = (TrainSpeedControl)FindObjectOfType(typeof(TrainSpeedControl));
+                    speedControl.SpeedSliderval.value = 0;
                     RandomAd.AdLoaded=false;
                     panelNumbers = (new int[] {
                         4
@@ -363,9 +363,9 @@ using UnityEngine.EventSystems;
 
             }
         }
-        public void plateformCamState(int i)
+        public void plateformCamState(int state)
         {
-            if (i == 0)
+            if (state == 0)
             {
                 if (uiHandler.UI[7].activeSelf)
                 {
@@ -387,7 +387,7 @@ using UnityEngine.EventSystems;
                 
                 
             }
-            else if (i == 1)
+            else if (state == 1)
             {
                  
                 panelNumbers = new int[1];
@@ -395,7 +395,7 @@ using UnityEngine.EventSystems;
                
             }
            
-            else if (i == 2)
+            else if (state == 2)
             {
                 panelNumbers = (new int[] {
 				                        0,
@@ -403,7 +403,7 @@ using UnityEngine.EventSystems;
 				                        8
 			                        });
             }
-            else if (i == 3)
+            else if (state == 3)
             {
                 panelNumbers = (new int[] {
 				                        0,
@@ -416,10 +416,10 @@ using UnityEngine.EventSystems;
         }
         /* Call at complete
 		case 0 - Failed
-		case 1 - Level Complete
+		case 1 - Time Up
 		case 2 - Level Complete Unlock New Level
-		 Level End Condition - 0 -Failed, 1- Complete, 2- Complete With Unlocking Level*/
-        public void levelEndStatus(int i)
+		 Level End Condition - 0 -Failed, 1- Time Up, 2- Complete With Unlocking Level*/
+        public void levelEndStatus(int status)
         {
             if (!GameStart)
                 return;
@@ -431,38 +431,38 @@ using UnityEngine.EventSystems;
                 GameStart=false;
             }
 
-            if (i ==0)
+            if (status ==0)
             {
                 panelNumbers = (new int[] {
 				    2
 			    });
             }
 
-            else if (i == 1)
+            else if (status == 1)
             {
                 panelNumbers = (new int[] {
 				    3
 			    });
             }
 
-            else if (i == 2)
+            else if (status == 2)
             {
-                if (levelname == currentlevel && currentlevel < 20)
+                if (unlockedLevel == currentlevel && currentlevel < 20)
                 {
                     if (vehicleNum == 1)
                     {
-                        int what = PlayerPrefs.GetInt("Car1Level");
-                        PlayerPrefs.SetInt("Car1Level", what + 1);
+                        int progress = PlayerPrefs.GetInt("Car1Level");
+                        PlayerPrefs.SetInt("Car1Level", progress + 1);
                     }
                     else if (vehicleNum == 2)
                     {
-                        int what = PlayerPrefs.GetInt("Car2Level");
-                        PlayerPrefs.SetInt("Car2Level", what + 1);
+                        int progress = PlayerPrefs.GetInt("Car2Level");
+                        PlayerPrefs.SetInt("Car2Level", progress + 1);
                     }
                     else 
                     {
-                        int what = PlayerPrefs.GetInt("LevelCompleted");
-                        PlayerPrefs.SetInt("LevelCompleted", what + 1);
+                        int progress = PlayerPrefs.GetInt("LevelCompleted");
+                        PlayerPrefs.SetInt("LevelCompleted", progress + 1);
                     }
                     
                 }
@@ -500,17 +500,17 @@ using UnityEngine.EventSystems;
             uiHandler.gameControll(0);
             uiHandler.panel(panelNumbers);
             
-            if (i == 2)
+            if (status == 2)
             {
-                SM.saveScore(1,totalParked,(int)timer.timeLeft);
+                scoreManager.saveScore(1,totalParked,(int)timer.timeLeft);
             }
-            else if (i == 0)
+            else if (status == 0)
             {
-                SM.saveScore(2,totalParked,(int)timer.timeLeft);
+                scoreManager.saveScore(2,totalParked,(int)timer.timeLeft);
             }
-            else if (i == 1)
+            else if (status == 1)
             {
-                SM.saveScore(2,totalParked,(int)timer.timeLeft);
+                scoreManager.saveScore(2,totalParked,(int)timer.timeLeft);
             }
             Ad.ShowInterstitial();
            
