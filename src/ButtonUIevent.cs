@@ -24,8 +24,8 @@ public class ButtonUIevent : MonoBehaviour {
 	public GameObject accelObj;
 	AudioSource reverseSoundSource;
 	public GameObject controlls;
-	private bool steer;
-	private bool steer1;
+	private bool steerRight;
+	private bool steerHeld;
 	private float smooth;
 	public GameObject slider;
 
@@ -90,17 +90,17 @@ public class ButtonUIevent : MonoBehaviour {
 
 		// While a button is held, steering ramps at smooth (2) per second, so going from 0 to full
 		// lock takes about 0.5 s.
-		if (steer == true && steerangle < 1 && steer1 == true) 
+		if (steerRight == true && steerangle < 1 && steerHeld == true) 
 		{
 			steerangle += smooth * Time.deltaTime;
 		}
-		else if (steer == false && steerangle > -1 && steer1 == true) 
+		else if (steerRight == false && steerangle > -1 && steerHeld == true) 
 		{
 			steerangle -= smooth * Time.deltaTime;		
 		}
 
 		// After the button is released, steering eases back toward zero at the same rate.
-		if(steer1 == false && steerangle != 0)
+		if(steerHeld == false && steerangle != 0)
 		{
 			if(steerangle > 0)
 			{
@@ -139,24 +139,24 @@ public class ButtonUIevent : MonoBehaviour {
 
 	public void LeftDown()
 	{
-		steer = false;
-		steer1 = true;
+		steerRight = false;
+		steerHeld = true;
 	}
 
 	public void LeftUp()
 	{
-		steer1 = false;
+		steerHeld = false;
 	}
 
 	public void RightDown()
 	{
-		steer1 = true;
-		steer = true;
+		steerHeld = true;
+		steerRight = true;
 	}
 
 	public void RightUp()
 	{
-		steer1 = false;
+		steerHeld = false;
 	}
 
 	public void BrakeDown()

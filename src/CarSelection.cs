@@ -2,7 +2,7 @@
  * Runs the car-selection screen. The selected car lives in the static carNumber (1 to 3), and
  * every change goes through checkLockIcon, which shows only that car's model, updates the lock,
  * price and buy display, and sets the Prev and Next buttons. Ownership is read from the
- * PlayerPrefs keys "car1" and "car2" into iconOnOff by saveGameData, and coins are read from
+ * PlayerPrefs keys "car1" and "car2" into iconOnOff by loadGameData, and coins are read from
  * "Coin". Gstart must run before the arrows or checkLockIcon, because it looks up the Prev and
  * Next buttons. Update eases the stat bars toward the selected car's targets and keeps drive
  * enabled only while buy is not.
@@ -15,8 +15,8 @@ public class CarSelection : MonoBehaviour {
 
 	public float smooth;
 	private Vector3 newPosition;
-	private Button carButton1;
-	private Button  carButton2;
+	private Button prevButton;
+	private Button  nextButton;
 	private Button  carButton3;
 
 	public static string player_car;
@@ -57,10 +57,10 @@ public class CarSelection : MonoBehaviour {
 	}
 	public void Gstart () {
 		totalCoins = PlayerPrefs.GetInt("Coin");
-		saveGameData ();
+		loadGameData ();
 		TotalCoin.text = ""+totalCoins;
-		carButton1 = GameObject.Find("Prev").GetComponent<Button>();
-		carButton2 = GameObject.Find("Next").GetComponent<Button>();
+		prevButton = GameObject.Find("Prev").GetComponent<Button>();
+		nextButton = GameObject.Find("Next").GetComponent<Button>();
 		// Always opens on the first car, so checkLockIcon disables Prev.
 		carNumber = 1;
 		checkLockIcon ();
@@ -83,7 +83,7 @@ public class CarSelection : MonoBehaviour {
 		}
 	}
 
-	private void saveGameData () {
+	private void loadGameData () {
 		int val = PlayerPrefs.GetInt ("car1", 0);
 		int val2 = PlayerPrefs.GetInt ("car2", 0);
 		iconOnOff [1] = val;
@@ -95,11 +95,11 @@ public class CarSelection : MonoBehaviour {
 		// curve. At 60 fps a bar at 0 heading for 30 grows by about 0.5 in one frame.
 		float speed = Mathf.Lerp(specs[0].rectTransform.sizeDelta.x, specsSize[(carNumber-1),0], 1 * Time.deltaTime);
 		float acc = Mathf.Lerp(specs[1].rectTransform.sizeDelta.x, specsSize[(carNumber-1),1], 1 * Time.deltaTime);
-		float break_ = Mathf.Lerp(specs[2].rectTransform.sizeDelta.x, specsSize[(carNumber-1),2], 1 * Time.deltaTime);
+		float brake = Mathf.Lerp(specs[2].rectTransform.sizeDelta.x, specsSize[(carNumber-1),2], 1 * Time.deltaTime);
 		
 		specs [0].rectTransform.sizeDelta = new Vector2 (speed,specs[0].rectTransform.sizeDelta.y);
 		specs [1].rectTransform.sizeDelta = new Vector2 (acc,specs[1].rectTransform.sizeDelta.y);
-		specs [2].rectTransform.sizeDelta = new Vector2 (break_,specs[2].rectTransform.sizeDelta.y);
+		specs [2].rectTransform.sizeDelta = new Vector2 (brake,specs[2].rectTransform.sizeDelta.y);
 	}
 
 	public void left_bttn () {
@@ -144,7 +144,7 @@ public class CarSelection : MonoBehaviour {
 			PlayerPrefs.SetInt ("Coin", remainingCoins);
 
 					
-			// Ownership is saved first so that checkLockIcon, through saveGameData, picks it up
+			// Ownership is saved first so that checkLockIcon, through loadGameData, picks it up
 			// and hides the lock.
 			if (carNumber == 1) {
 				PlayerPrefs.SetInt ("car1", 1);
@@ -171,15 +171,15 @@ public class CarSelection : MonoBehaviour {
 
 		if (carNumber == 1) {
 			// Prev is disabled on car 1 and Next on car 2.
-			carButton1.interactable = false;
+			prevButton.interactable = false;
 		} else {
-			carButton1.interactable = true;
+			prevButton.interactable = true;
 		}
 
 		if (carNumber == 2) {
-			carButton2.interactable = false;
+			nextButton.interactable = false;
 		}else{
-			carButton2.interactable = true;
+			nextButton.interactable = true;
 		}
 
 		// Hides every model, then shows the one at index carNumber-1.
@@ -189,7 +189,7 @@ public class CarSelection : MonoBehaviour {
 		car [carNumber - 1].SetActive (true);
 		storePanel.SetActive (false);
 		// Reloads ownership so a purchase made just now shows at once.
-		saveGameData ();
+		loadGameData ();
 		// An owned car hides the lock, price and buy label; otherwise this car's price is shown
 		// and buy is enabled.
 		if (iconOnOff [carNumber] == 1) {

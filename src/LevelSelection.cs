@@ -25,25 +25,25 @@ public class LevelSelection: MonoBehaviour {
 	public float minSwipeDistX;
 
 	private Vector2 startPos;
-	private int player_name;
+	private int selectedCar;
 
 	void Start () {
 		LevelNumber = 0;
 		// Car 1 keeps its own progress in "Car1Level", car 2 in "Car2Level"; any other car uses
 		// "LevelCompleted".
-		player_name = PlayerPrefs.GetInt("car");
+		selectedCar = PlayerPrefs.GetInt("car");
 		int j = 0;
 		// Locks every button except the first, so level 1 stays playable with no saved progress.
 		for (int i = 1; i < btnContainer.transform.childCount; i++) {
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = false;
 		}
-		if (player_name == 1) {
+		if (selectedCar == 1) {
 			// The bound is inclusive: progress 3 unlocks LEVEL 1 through LEVEL 4.
 			for (int k = 0; k <= PlayerPrefs.GetInt("Car1Level"); k++) {
 				btnContainer.gameObject.transform.GetChild(k).GetComponent<Button>().interactable = true;
 			}
 		} else {
-			for (int k = 0; k <= PlayerPrefs.GetInt(player_name == 2 ? "Car2Level" : "LevelCompleted"); k++) {
+			for (int k = 0; k <= PlayerPrefs.GetInt(selectedCar == 2 ? "Car2Level" : "LevelCompleted"); k++) {
 				btnContainer.gameObject.transform.GetChild(k).GetComponent<Button>().interactable = true;
 			}
 		}
