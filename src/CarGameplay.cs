@@ -12,13 +12,13 @@ public class CarGameplay : MonoBehaviour {
 	public GameObject partical_prefab;
 	private bool ispartical;
 	private GameObject particalobject;
-	private GamePlay player_State;
+	private GamePlay gamePlay;
 	private bool gamestart;
 	private bool carActive;
 	private bool carDown;
 	// Use this for initialization
 	void Start () {
-		player_State = FindObjectOfType (typeof(GamePlay)) as GamePlay;
+		gamePlay = FindObjectOfType (typeof(GamePlay)) as GamePlay;
 		ispartical = false;
 		// Until Enemy sets gamestart after 1 s, checkpoint triggers are ignored.
 		StartCoroutine (Enemy ());
@@ -38,7 +38,7 @@ public class CarGameplay : MonoBehaviour {
 			{
 				Debug.Log(transform.eulerAngles.z+" ++");
 				carDown = true;
-				player_State.levelFailed();
+				gamePlay.levelFailed();
 			}
 		}
 	}
@@ -49,9 +49,9 @@ public class CarGameplay : MonoBehaviour {
 		if(collider.gameObject.tag == "lastPosition" && gamestart == true)
 		{
 			Debug.Log(collider.gameObject.tag);
-			player_State.lastPostionObject = collider.gameObject;
-			player_State.newPostion = transform.position;
-			player_State.newRotaion = transform.eulerAngles;
+			gamePlay.lastPostionObject = collider.gameObject;
+			gamePlay.newPostion = transform.position;
+			gamePlay.newRotaion = transform.eulerAngles;
 		}
 	}
 	void OnCollisionEnter(Collision collision) 
@@ -71,7 +71,7 @@ public class CarGameplay : MonoBehaviour {
 				}
 			}
 			Handheld.Vibrate();
-			StartCoroutine (player_State.collisioneffect (collisionValue * 2));
+			StartCoroutine (gamePlay.collisioneffect (collisionValue * 2));
 			ispartical = false;
 
 		}

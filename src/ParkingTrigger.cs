@@ -2,7 +2,7 @@
  * Decides when the player's car counts as parked in this bay. The inner trigger must hold the car
  * while the four edge triggers, through the shared static flags set by their scripts, report no
  * contact. When the car is almost still and a 20-unit forward ray hits ParkedoutTopTrigger,
- * levelComplete runs once: it calls parking.enemyDown, cycles the bay colour and deactivates the
+ * levelComplete runs once: it calls gamePlay.enemyDown, cycles the bay colour and deactivates the
  * bay's parent.
  */
 using UnityEngine;
@@ -25,7 +25,7 @@ public class ParkingTrigger : MonoBehaviour {
 	bool vehicleStoped;
 	bool vehicleStoped2;
 	Transform bg;
-	GamePlay parking;
+	GamePlay gamePlay;
 	// Use this for initialization
 	void Start () {
 		IsinnerCollider=false;
@@ -34,7 +34,7 @@ public class ParkingTrigger : MonoBehaviour {
 		Isouter_ButtomCollider = false;
 		Isouter_LeftCollider = false;
 		Isouter_RightCollider = false;
-		parking=(GamePlay)FindObjectOfType(typeof(GamePlay));
+		gamePlay=(GamePlay)FindObjectOfType(typeof(GamePlay));
 		parked = false;
 		// The parent's first child is the bay background, whose colour shows the bay's state.
 		bg = transform.parent.gameObject.transform.GetChild(0).transform;
@@ -68,14 +68,14 @@ public class ParkingTrigger : MonoBehaviour {
 		}
 	}
 
-	public void OnTriggerEnter (Collider ParkingArea) {
-		if (ParkingArea.gameObject.tag == "Player") {
+	public void OnTriggerEnter (Collider other) {
+		if (other.gameObject.tag == "Player") {
 			IsinnerCollider = true;
 		}
 	}
 
-	public void OnTriggerExit (Collider ParkingArea) {
-		if (ParkingArea.gameObject.tag == "Player") {
+	public void OnTriggerExit (Collider other) {
+		if (other.gameObject.tag == "Player") {
 			IsinnerCollider = false;
 			// Leaving the bay turns the background yellow.
 			bg.GetComponent<Renderer>().material.color = Color.yellow;
@@ -88,8 +88,8 @@ public class ParkingTrigger : MonoBehaviour {
 			parked = false;
 			yield break;
 		}
-		Debug.Log ("parking.enemyDown();");
-		parking.enemyDown ();
+		Debug.Log ("gamePlay.enemyDown();");
+		gamePlay.enemyDown ();
 		bg.GetComponent<Renderer>().material.color = new Color32 (102, 255, 255, 255);
 		// The colour sequence takes three seconds before the bay is hidden and parked is cleared.
 		yield return new WaitForSeconds (1f);

@@ -6,14 +6,14 @@ using UnityEngine;
 
 public class Parking_Right : MonoBehaviour {
 
-	public void OnTriggerEnter (Collider ParkingArea) {
-		if (ParkingArea.gameObject.tag == "Player") {
+	public void OnTriggerEnter (Collider other) {
+		if (other.gameObject.tag == "Player") {
 			ParkingTrigger.Isouter_RightCollider = true;
 		}
 	}
 
-	public void OnTriggerExit (Collider ParkingArea) {
-		if (ParkingArea.gameObject.tag == "Player") {
+	public void OnTriggerExit (Collider other) {
+		if (other.gameObject.tag == "Player") {
 			ParkingTrigger.Isouter_RightCollider = false;
 		}
 	}

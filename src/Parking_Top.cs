@@ -6,15 +6,15 @@ using UnityEngine;
 
 public class Parking_Top : MonoBehaviour {
 
-	public void OnTriggerEnter (Collider ParkingArea) {
-		Debug.Log (ParkingArea.gameObject.tag);
-		if (ParkingArea.gameObject.tag == "Player") {
+	public void OnTriggerEnter (Collider other) {
+		Debug.Log (other.gameObject.tag);
+		if (other.gameObject.tag == "Player") {
 			ParkingTrigger.Isouter_topCollider = true;
 		}
 	}
 
-	public void OnTriggerExit (Collider ParkingArea) {
-		if (ParkingArea.gameObject.tag == "Player") {
+	public void OnTriggerExit (Collider other) {
+		if (other.gameObject.tag == "Player") {
 			ParkingTrigger.Isouter_topCollider = false;
 		}
 	}

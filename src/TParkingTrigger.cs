@@ -9,11 +9,11 @@ public class TParkingTrigger : MonoBehaviour
     public GameObject PlayerCar;
 
     bool parked;
-    TrainGameplay parking;
+    TrainGameplay trainGameplay;
 	void Start () 
     {
         IsinnerCollider = false;
-        parking = (TrainGameplay)FindObjectOfType(typeof(TrainGameplay));
+        trainGameplay = (TrainGameplay)FindObjectOfType(typeof(TrainGameplay));
         GetComponent<Renderer>().enabled = false;
         parked = false;
 	}
@@ -32,21 +32,21 @@ public class TParkingTrigger : MonoBehaviour
             
         }
 	}
-    public void OnTriggerEnter(Collider ParkingArea)
+    public void OnTriggerEnter(Collider other)
     {
-        if (ParkingArea.gameObject.tag=="Player")
+        if (other.gameObject.tag=="Player")
         {
             IsinnerCollider = true;
             if (PlayerCar == null)
             {
-                PlayerCar = ParkingArea.gameObject;
+                PlayerCar = other.gameObject;
             }
             Debug.Log("Parked In");
         }
     }
-    public void OnTriggerExit(Collider ParkingArea)
+    public void OnTriggerExit(Collider other)
     {
-        if (ParkingArea.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             IsinnerCollider = false;
         }
@@ -75,7 +75,7 @@ public class TParkingTrigger : MonoBehaviour
         {
             PlayerCar.transform.parent.GetChild(3).GetComponent<TrainGameplay>().plateformCamState(3);
         }
-        parking.enemyDown();
+        trainGameplay.enemyDown();
         parked = false;
         gameObject.SetActive(false);
 

@@ -1,6 +1,6 @@
 /*
  * Publishes this object's rigidbody speed each frame in the static engineSpeed. On a collision
- * with a Left_track or Right_track object, it retags whatever trackc's two finders return as
+ * with a Left_track or Right_track object, it retags whatever trackChanger's two finders return as
  * Untagged.
  */
 using UnityEngine;
@@ -8,11 +8,11 @@ using UnityEngine;
 public class removeTag : MonoBehaviour {
 	GameObject closestLefttrack;
 	GameObject closestRighttrack;
-	TrackChanger trackc;
+	TrackChanger trackChanger;
 	
 	// Use this for initialization
 	void Start () {
-		trackc = (TrackChanger)FindObjectOfType (typeof(TrackChanger));
+		trackChanger = (TrackChanger)FindObjectOfType (typeof(TrackChanger));
 
 	}
 	  public static float engineSpeed;
@@ -24,12 +24,12 @@ public class removeTag : MonoBehaviour {
 	void OnCollisionEnter (Collision collision) {
 		if (collision.gameObject.tag == "Left_track" || collision.gameObject.tag == "Right_track") {
 			Debug.Log(collision.gameObject.tag);
-			if (trackc.FindClosestRighttrack ()) {
+			if (trackChanger.FindClosestRighttrack ()) {
 				// Each finder is called once for the check and again for the write.
-				trackc.FindClosestRighttrack ().tag = "Untagged";
+				trackChanger.FindClosestRighttrack ().tag = "Untagged";
 			}
-			if (trackc.FindClosestLefttrack ()) {
-				trackc.FindClosestLefttrack ().tag = "Untagged";
+			if (trackChanger.FindClosestLefttrack ()) {
+				trackChanger.FindClosestLefttrack ().tag = "Untagged";
 			}
 		}
 	}
