@@ -93,7 +93,7 @@ public class MainMenuBttn_Click : MonoBehaviour{
 	
 	// Update is called once per frame
 	void Update () {
-		if(Input.GetKeyDown(KeyCode.Escape) && Input.GetKeyDown(KeyCode.Escape)) { //Back button event for both mobile and PC!	
+		if(Input.GetKeyDown(KeyCode.Escape)) { //Back button event for both mobile and PC!	
 			Debug.Log (PlayerPrefs.GetInt("UINumber"));
 			// Escape goes to mount 3; if already there, it returns to the mount saved in
 			// "UINumber".

@@ -65,33 +65,33 @@ public class Stoper : MonoBehaviour {
     /*
     스토퍼 사용이 트루일경우 전달된 스토퍼를 활성화하고 스탑퍼의 움직임을 조절하는 스크립트를 활성화
     */
-    void stopperSetUp (GameObject stopper, bool bo) {
+    void stopperSetUp (GameObject stopper, bool active) {
         print (stoper);
         // The passed stopper must have at least two children; the second carries the Barrier_ that
-        // animates it, and activation follows the stoper field rather than bo.
-        Barrier_ bae = stopper.transform.GetChild (1).transform.GetComponent<Barrier_> ();
-        bae.enabled = stoper;
+        // animates it, and activation follows the stoper field rather than active.
+        Barrier_ barrier = stopper.transform.GetChild (1).transform.GetComponent<Barrier_> ();
+        barrier.enabled = stoper;
         stopper.SetActive (stoper);
         if (stoper) {
-            bae._startRotation ();
+            barrier._startRotation ();
         }
     }
 
     //전달 받은 객체를 이정표의 텍스처로 적용
-    void changeBoardShader (Material Ma) {
-        SignBoard.transform.GetComponent<Renderer> ().material = Ma;
+    void changeBoardShader (Material material) {
+        SignBoard.transform.GetComponent<Renderer> ().material = material;
         SignBoard.SetActive (true);
     }
 
     //전달받은 객체의 오브잭트를 비활성화 혹은 활성화 하고 태그를 변경
-    void setRearTrack (GameObject curve, bool bo) {
-        curve.SetActive (bo);
+    void setRearTrack (GameObject curve, bool active) {
+        curve.SetActive (active);
         curve.tag = "Untagged";
     }
 
     //전달받은 객체의 콜라이드를 비활성화 혹은 활성화
-    void setFrontTrack (GameObject curve, bool bo) {
+    void setFrontTrack (GameObject curve, bool colliderEnabled) {
         curve.SetActive (true);
-        curve.transform.GetComponent<MeshCollider> ().enabled = bo;
+        curve.transform.GetComponent<MeshCollider> ().enabled = colliderEnabled;
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class TrainSpeedControl : MonoBehaviour {
  public GameObject SpeedSlider;
  public Slider SpeedSliderval;
- private float  Slider;
+ private float  sliderSpeed;
  public float speed;
  public AudioClip engineSound;
  private AudioSource engineSoundSource;
@@ -25,15 +25,15 @@ public class TrainSpeedControl : MonoBehaviour {
 	
 	void Update () 
     {
-		Slider = SpeedSliderval.value * 5;
+		sliderSpeed = SpeedSliderval.value * 5;
         engineSoundSource.pitch = removeTag.engineSpeed/21;
-		if (Slider < 0.1)
+		if (sliderSpeed < 0.1)
 		{
 		  speed=0;
 		}
 		else
 		{
-		 speed = Slider;
+		 speed = sliderSpeed;
 		}
 		transform.position = new Vector3(speed*2,0,0);
 	}

@@ -29,11 +29,9 @@ public class UIHandler : MonoBehaviour {
     
     public void gameControll(int k)
     {
-        bool j;
         for(int i=0;i<vehicleControll.Length;i++)
         {
-          j=k==0?false:true;
-           vehicleControll[i].SetActive(j);
+           vehicleControll[i].SetActive(k != 0);
         }
     }
     public void updateStatus(int currentlevel,int ParkingAreaLeft)

@@ -25,16 +25,15 @@ using UnityEngine.EventSystems;
     {
         for (int i = 0; i < GameCamera.Length; i++)
         {
-            bool tempcam;
             if (GameCamera[i].enabled == true)
             {
-                tempcam=GameCamera[i].GetComponent<AudioListener>().enabled = GameCamera[i].enabled = false;
+                GameCamera[i].GetComponent<AudioListener>().enabled = GameCamera[i].enabled = false;
                 activeCamera = 0;
                 
             }
             else
             {
-                tempcam=GameCamera[i].GetComponent<AudioListener>().enabled = GameCamera[i].enabled = true;
+                GameCamera[i].GetComponent<AudioListener>().enabled = GameCamera[i].enabled = true;
                 activeCamera = 1;
             }
         }
